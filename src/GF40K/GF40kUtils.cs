@@ -19,8 +19,8 @@ namespace GF40K
             // must exist, which the rotation prefix checks before calling.
             if (defExtension.rotationSpeedMultiplierPerCrewCount != null)
             {
-                List<Pawn> crewCount = vehicle.AllCannonCrew;
-                rotationSpeed *= defExtension.rotationSpeedMultiplierPerCrewCount.Evaluate(crewCount.Count);
+                List<Pawn> cannonCrew = vehicle.AllCannonCrew;
+                rotationSpeed *= defExtension.rotationSpeedMultiplierPerCrewCount.Evaluate(cannonCrew.Count);
             }
 
             return rotationSpeed;

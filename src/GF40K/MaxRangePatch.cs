@@ -12,7 +12,7 @@ namespace GF40K
     {
         public static bool Prefix(ref float __result, VehicleTurret __instance)
         {
-            // Only replace getter if the vehicle has the extension
+            // Only replace the getter if the turret def has the extension
             if (__instance == null || __instance.turretDef == null || !__instance.turretDef.HasModExtension<DefModExtension_DecreaseEffectivnessWithoutGunner>())
             {
                 return true;
@@ -20,21 +20,20 @@ namespace GF40K
 
             DefModExtension_DecreaseEffectivnessWithoutGunner defExtension = __instance.turretDef.GetModExtension<DefModExtension_DecreaseEffectivnessWithoutGunner>();
 
-            // for MaxRange
-            float num = __instance.turretDef.maxRange;
+            float maxRange = __instance.turretDef.maxRange;
             // A negative def range becomes 9999, and the crew curve is not applied to it.
             if (__instance.turretDef.maxRange < 0.0f)
             {
-                num = 9999;
+                maxRange = 9999;
             }
             else if (defExtension.maxRangeMultiplierPerCrewCount != null)
             {
                 // For example, a range of 30 with a curve value of 0.5 at the current crew count
                 // gives 15.
-                num *= defExtension.maxRangeMultiplierPerCrewCount.Evaluate(__instance.vehicle.AllCannonCrew.Count);
+                maxRange *= defExtension.maxRangeMultiplierPerCrewCount.Evaluate(__instance.vehicle.AllCannonCrew.Count);
             }
 
-            __result = num;
+            __result = maxRange;
             return false;
         }
     }

@@ -19,16 +19,15 @@ namespace GF40K
             }
 
             float rotationSpeed = GF40kUtils.RotationSpeed(__instance.turretDef, __instance.vehicle);
-            float turretRotationTargeted = __instance.TurretRotationTargeted;
             if (__instance.TurretRotation != __instance.TurretRotationTargeted)
             {
                 // Both angles are shifted by the same 90, so their difference and the choice of
                 // direction are unaffected.
                 float turretRotation = __instance.TurretRotation + 90;
-                float num2 = __instance.TurretRotationTargeted + 90;
+                float turretRotationTargeted = __instance.TurretRotationTargeted + 90;
                 // Within one step of the target the turret snaps onto it instead of overshooting;
                 // for example, 2 degrees off at speed 3 lands exactly on target.
-                if (Math.Abs(turretRotation - num2) < rotationSpeed)
+                if (Math.Abs(turretRotation - turretRotationTargeted) < rotationSpeed)
                 {
                     __instance.TurretRotation = __instance.TurretRotationTargeted;
                 }
@@ -37,9 +36,9 @@ namespace GF40K
                     float deltaRotation;
                     // Picks the shorter way round: for a current angle of 10 and a target of 350,
                     // the shifted values are 100 and 440, a gap of 340, so the delta is -1.
-                    if (turretRotation < num2)
+                    if (turretRotation < turretRotationTargeted)
                     {
-                        if (Math.Abs(turretRotation - num2) < 180f)
+                        if (Math.Abs(turretRotation - turretRotationTargeted) < 180f)
                         {
                             deltaRotation = 1;
                         }
@@ -50,7 +49,7 @@ namespace GF40K
                     }
                     else
                     {
-                        if (Math.Abs(turretRotation - num2) < 180f)
+                        if (Math.Abs(turretRotation - turretRotationTargeted) < 180f)
                         {
                             deltaRotation = -1;
                         }

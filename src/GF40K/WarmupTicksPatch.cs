@@ -13,7 +13,7 @@ namespace GF40K
     {
         public static bool Prefix(ref int __result, VehicleTurret __instance)
         {
-            // Only replace getter if the vehicle has the extension
+            // Only replace the getter if the turret def has the extension
             if (__instance == null || __instance.turretDef == null || !__instance.turretDef.HasModExtension<DefModExtension_DecreaseEffectivnessWithoutGunner>())
             {
                 return true;
@@ -23,14 +23,14 @@ namespace GF40K
 
             // The def's warm-up is in seconds, multiplied by 60 to get ticks; for example, 2.5 s
             // is 150 ticks, and a multiplier of 1.3 gives 195.
-            float num = __instance.turretDef.warmUpTimer * 60;
+            float warmUpTimer = __instance.turretDef.warmUpTimer * 60;
             if (defExtension.warmUpTimerMultiplierPerCrewCount != null)
             {
-                num *= defExtension.warmUpTimerMultiplierPerCrewCount.Evaluate(__instance.vehicle.AllCannonCrew.Count);
+                warmUpTimer *= defExtension.warmUpTimerMultiplierPerCrewCount.Evaluate(__instance.vehicle.AllCannonCrew.Count);
             }
 
             // Rounds up, so a fractional tick count never shortens the warm-up.
-            __result = Mathf.CeilToInt(num);
+            __result = Mathf.CeilToInt(warmUpTimer);
             return false;
         }
     }
